@@ -1,0 +1,15 @@
+// Stand-in for Unity's engine: a part of a GameObject.
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		public GameObject gameObject { get; internal set; }
+
+		public Transform transform { get { return gameObject.transform; } }
+
+		public T GetComponent<T> () where T : Component
+		{
+			return gameObject.GetComponent<T> ();
+		}
+	}
+}

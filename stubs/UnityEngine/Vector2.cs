@@ -1,0 +1,14 @@
+// Stand-in for Unity's engine: a 2D vector.
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x, y;
+
+		public Vector2 (float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+	}
+}

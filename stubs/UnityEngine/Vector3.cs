@@ -1,0 +1,30 @@
+// Stand-in for Unity's engine: a 3D vector.
+namespace UnityEngine
+{
+	public struct Vector3
+	{
+		public float x, y, z;
+
+		public Vector3 (float x, float y, float z)
+		{
+			this.x = x;
+			this.y = y;
+			this.z = z;
+		}
+
+		public static Vector3 operator + (Vector3 a, Vector3 b)
+		{
+			return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
+		}
+
+		public static Vector3 operator - (Vector3 a, Vector3 b)
+		{
+			return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
+		}
+
+		public static Vector3 operator * (Vector3 a, float d)
+		{
+			return new Vector3 (a.x * d, a.y * d, a.z * d);
+		}
+	}
+}
