@@ -66,3 +66,33 @@ static class Play {
 		return printed.ToString();
 	}
 }
+
+/// <summary>
+/// The board of GameScreen: Random.InitState(236) deals a block, a flat pair and a corner.
+/// </summary>
+static class Board {
+	public static void Load (int mode, int seed = 236) {
+		Play.Load("MainMenu");
+		UnityEngine.Random.InitState(seed);
+		Play.Load("GameScreen", mode);
+	}
+
+	public static GameObject Cell (int i, int j) {
+		return Play.Find("Board").transform.GetChild(i * 10 + j).gameObject;
+	}
+
+	public static void Fill (System.Func<int, int, bool> where) {
+		for (int k = 0; k < 100; k++) {
+			if (where(k / 10, k % 10)) {
+				Cell(k / 10, k % 10).SetActive(true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Drags the piece of a slot so that its top-left block lies over cell i, j.
+	/// </summary>
+	public static void Drop (int slot, int rows, int cols, int i, int j) {
+		Program.Drag(2.4f * slot - 2.4f, -4.7f, -3.06f + (j + (cols - 1) / 2f) * 0.68f, 3.26f - (i + (rows - 1) / 2f) * 0.68f);
+	}
+}
