@@ -17,6 +17,7 @@ public static class Scenes {
 		Host.prefabs["AboutUs"] = AboutUsPrefab;
 		Host.prefabs["SettingLayer"] = SettingLayerPrefab;
 		Host.prefabs["GameOver"] = GameOverPrefab;
+		Host.prefabs["LeaderBoard"] = LeaderBoardPrefab;
 		Host.prefabs["BombEffect"] = () => Sprite("BombEffect", null, 0, 0, "Effects/bomb");
 		Host.prefabs["AScore"] = () => Label("AScore", null, 0, 0).gameObject.AddComponent<AScore>().gameObject;
 		Host.prefabs["ATime"] = () => Label("ATime", null, 1.2f, 4.4f).gameObject.AddComponent<AScore>().gameObject;
@@ -168,6 +169,41 @@ public static class Scenes {
 		gameOver.scoreLabel = Label("Score", obj.transform, 0, 2);
 		gameOver.newBest = Sprite("New", obj.transform, 0, 3, "Titles/new");
 		gameOver.pkButtons = Buttons(obj.transform, 0, "Home", "Replay");
+		return obj;
+	}
+
+	/// <summary>
+	/// Tabs Classic, Bomb and Time over their titles, Close, the loading mark, and six rows: yours,
+	/// then the top five.
+	/// </summary>
+	static GameObject LeaderBoardPrefab () {
+		GameObject obj = Layer("LeaderBoard", HIDDEN, -2);
+		obj.AddComponent<Actor>();
+		obj.AddComponent<BRequest>();
+		LeaderBoard board = obj.AddComponent<LeaderBoard>();
+		string[] modes = { LeaderBoard.MODE_CLASSIC, LeaderBoard.MODE_BOMB, LeaderBoard.MODE_TIME };
+		board.pkButtons = new PKButton[4];
+		board.titleObjects = new GameObject[3];
+		board.titleSprites = new Sprite[6];
+		for (int i = 0; i < 3; i++) {
+			board.titleObjects[i] = Obj(modes[i] + "Title", obj.transform, 2.4f * i - 2.4f, 5, -0.05f);
+			board.titleObjects[i].AddComponent<SpriteRenderer>();
+			board.pkButtons[i] = Button(modes[i], obj.transform, 2.4f * i - 2.4f, 5);
+			board.titleSprites[i] = Resources.Load<Sprite>("Titles/" + modes[i] + "On");
+			board.titleSprites[i + 3] = Resources.Load<Sprite>("Titles/" + modes[i] + "Off");
+		}
+		board.pkButtons[3] = Button("Close", obj.transform, 0, -5);
+		board.loading = Sprite("Loading", obj.transform, 0, 0, "Icons/loading");
+		board.loading.SetActive(false);
+		board.hiScorePlayers = new HiScorePlayer[6];
+		for (int i = 0; i < 6; i++) {
+			GameObject row = Obj("Row" + i, obj.transform, 0, 3.4f - 1.1f * i);
+			board.hiScorePlayers[i] = row.AddComponent<HiScorePlayer>();
+			board.hiScorePlayers[i].sttLabel = Label("Rank", row.transform, -3.2f, 0);
+			board.hiScorePlayers[i].nameLabel = Label("Player", row.transform, -2, 0);
+			board.hiScorePlayers[i].scoreLabel = Label("Points", row.transform, 2, 0);
+			row.SetActive(false);
+		}
 		return obj;
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class BRequest : MonoBehaviour {
-	private string link = "http://203.0.113.10/d2s/d2sinapp/public/";
+	private string link = System.Environment.GetEnvironmentVariable("BREQUEST_LINK") ?? "http://203.0.113.10/d2s/d2sinapp/public/";
 	private string get_send_score = "get_send_score";
 	private string get_check_position = "get_check_position";
 	public delegate void BRequestDelegate(string text);

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using EvmeTo;
 
@@ -12,6 +14,7 @@ using EvmeTo;
 static class Play {
 	static Play () {
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+		Link(FreePort());
 		Scenes.Register();
 	}
 
@@ -22,6 +25,23 @@ static class Play {
 		SoundManager.SoundEnabled = SoundManager.MusicEnabled = true;
 		Application.LoadLevel(scene);
 		Frames(2);
+	}
+
+	public static int FreePort () {
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	/// <summary>
+	/// Points BRequest at this machine.
+	/// </summary>
+	public static string Link (int port) {
+		string link = "http://127.0.0.1:" + port + "/d2s/d2sinapp/public/";
+		Environment.SetEnvironmentVariable("BREQUEST_LINK", link);
+		return link;
 	}
 
 	public static void Frames (int count) {

@@ -74,7 +74,7 @@ namespace UnityEngine
 						Send (behaviour, "Update");
 					}
 			foreach (var routine in coroutines.ToArray ())
-				if (!(routine.Item2.Current is WWW www) || www.isDone)
+				if (!(routine.Item2.Current is WWW www) || www.Done (seconds))
 					if (!objects.Contains (routine.Item1.gameObject) || !routine.Item2.MoveNext ())
 						coroutines.Remove (routine);
 			foreach (GameObject obj in dying.Keys.ToArray ())

@@ -29,6 +29,14 @@ namespace UnityEngine
 
 		public bool isDone { get { return task.IsCompleted; } }
 
+		/// <summary>
+		/// Waits at most one frame's length for the answer.
+		/// </summary>
+		internal bool Done (float seconds)
+		{
+			return task.Wait (TimeSpan.FromSeconds (seconds));
+		}
+
 		public string error { get; private set; }
 
 		public string text { get; private set; }
