@@ -23,17 +23,19 @@ public static class ScoreServer {
 		listener.Prefixes.Add ("http://127.0.0.1:" + port + "/");
 		listener.Start ();
 		new Thread (() => {
-			try {
-				while (true) {
-					HttpListenerContext context = listener.GetContext ();
-					if (context.Request.Url.AbsolutePath.EndsWith ("/get_send_score")) {
-						context.Response.OutputStream.Write (Encoding.UTF8.GetBytes (Answer (context.Request.QueryString)));
-					} else {
-						context.Response.StatusCode = 404;
-					}
-					context.Response.Close ();
+			while (true) {
+				HttpListenerContext context;
+				try {
+					context = listener.GetContext ();
+				} catch (HttpListenerException) {
+					return;
 				}
-			} catch (Exception) when (!listener.IsListening) {
+				if (context.Request.Url.AbsolutePath.EndsWith ("/get_send_score")) {
+					context.Response.OutputStream.Write (Encoding.UTF8.GetBytes (Answer (context.Request.QueryString)));
+				} else {
+					context.Response.StatusCode = 404;
+				}
+				context.Response.Close ();
 			}
 		}) { IsBackground = true }.Start ();
 		return listener;
