@@ -108,6 +108,7 @@ namespace UnityEngine
 		{
 			dying.Remove (obj);
 			objects.Remove (obj);
+			started.ExceptWith (obj.components);
 			obj.transform.parent = null;
 			foreach (Transform child in obj.transform.children.ToArray ())
 				Remove (child.gameObject);
