@@ -62,7 +62,8 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 			score = m_score;
 		}
 		// Row 0 is the player with their rank, and rows 1 onward list pre_player in order, so
-		// hiScorePlayers needs one more entry than that list. A rank of 3 turns row 3 red.
+		// hiScorePlayers needs one more entry than that list; rows past it are hidden. A rank of 3
+		// turns row 3 red.
 		hiScorePlayers[0].SetColor(Color.white);
 		hiScorePlayers[0].gameObject.SetActive(true);
 		hiScorePlayers[0].setStt(current_position);
@@ -78,6 +79,7 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 			hiScorePlayers[i + 1].setStt(i + 1);
 			hiScorePlayers[i + 1].setPlayer(name, scoree);
 		}
+		for(int i = pre_player.Count + 1; i < hiScorePlayers.Length; i++) hiScorePlayers[i].gameObject.SetActive(false);
 	}
 
 	/// <summary>

@@ -34,6 +34,9 @@ public class LeaderBoardTests {
 		Assert.False(Play.Shown("Loading"));
 		Assert.Equal(new[] { "#2 Tester 400", "#1 Ann 500", "#2 Tester 400", "#3 Bob 300" }, Rows());
 		Assert.Equal(Color.red, Play.Find("Row2").GetComponent<HiScorePlayer>().nameLabel.color);
+		Play.Click("Bomb");
+		Program.Wait(0.5f);
+		Assert.Equal(2, Rows().Length);
 		Play.Click("Close");
 		Program.Wait(1);
 		Assert.False(Play.Shown("LeaderBoard"));
