@@ -70,20 +70,20 @@ public class GameScreen : MonoBehaviour, PKButton.IPKButtonListener, BInputField
 			timeLabel.setText("" + Mathf.RoundToInt(m_time));
 			timeLabel.Build();
 		}
-		// Order matters: the input field, leaderboard, pause layer (unless the exit prompt is over
-		// it) and notice close topmost first. Only when none is open does Escape leave or prompt.
+		// Order matters: the input field, leaderboard, notice and pause layer close topmost first.
+		// Only when none is open does Escape leave or prompt.
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			if(bInputField.gameObject.activeSelf){
 				bInputField.gameObject.SetActive(false);
 			}else if(leaderBoard != null && leaderBoard.isShowing){
 				leaderBoard.Hide();
-			}else if(pauseLayer.isShowing && !notice.gameObject.activeSelf){
-				pauseLayer.Hide();
 			}else if(notice.gameObject.activeSelf){
 				notice.gameObject.SetActive(false);
 				if(!pauseLayer.isShowing && BlockLayer.mode == 3){
 					isTime = true;
 				}
+			}else if(pauseLayer.isShowing){
+				pauseLayer.Hide();
 			}else if(isGameOver){
 				Application.LoadLevel("MainMenu");
 			}else{
