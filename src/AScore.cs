@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AScore : MonoBehaviour {
 	public static AScore make(string name){
-		GameObject obj = Instantiate (Resources.Load<GameObject>(name)) as GameObject;
+		GameObject obj = Instantiate (Resources.Load<GameObject>(name));
 		return obj.GetComponent<AScore> ();
 	}
 	

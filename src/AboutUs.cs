@@ -9,7 +9,7 @@ public class AboutUs : MonoBehaviour, EvmeTo.PKButton.IPKButtonListener
 	}
 
 	public static AboutUs make(){
-		GameObject obj = Instantiate (Resources.Load<GameObject>("AboutUs")) as GameObject;
+		GameObject obj = Instantiate (Resources.Load<GameObject>("AboutUs"));
 		return obj.GetComponent<AboutUs> ();
 	}
 

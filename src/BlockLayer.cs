@@ -62,7 +62,7 @@ public class BlockLayer : MonoBehaviour {
 	void Start () {
 		for (int i = 0; i < SIZE; i++) {
 			for (int j = 0; j < SIZE; j++) {
-				GameObject cellObject = Instantiate(Resources.Load<GameObject>("Cell")) as GameObject;
+				GameObject cellObject = Instantiate(Resources.Load<GameObject>("Cell"));
 				cellObject.transform.parent = transform;
 				cellObject.transform.position = new Vector3(LEFT + j * CELL, TOP - i * CELL, 0);
 				cellObject.SetActive(false);

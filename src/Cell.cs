@@ -24,16 +24,16 @@ public class Cell : MonoBehaviour {
 		number = 10;
 		// A separate clone plays the shrink so this cell can be reused at once; the clone destroys
 		// itself after the 0.3 s scale.
-		GameObject cellObject = Instantiate(Resources.Load<GameObject>("Cell")) as GameObject;
+		GameObject cellObject = Instantiate(Resources.Load<GameObject>("Cell"));
 		cellObject.transform.position = gameObject.transform.position;
 
 		cellObject.GetComponent<SpriteRenderer> ().sprite = gameObject.GetComponent<SpriteRenderer> ().sprite;
 
 		cellObject.AddComponent<Actor>().addAction(new ActionSequence(new EvmeTo.Action[] {
 			new ActionScaleTo(0f,0f,.3f,Interpolation.swingIn),
-			new ActionRunnable(new Runnable(delegate{
+			new ActionRunnable(delegate{
 			Destroy(cellObject);	
-		}))
+		})
 		}));
 	}
 
@@ -86,14 +86,14 @@ public class Cell : MonoBehaviour {
 			new ActionScaleTo(1.0f, 1.0f, 0f),
 			new ActionDelay(0.05f),
 			new ActionScaleTo(0.0f, 0.0f, 0f),
-			new ActionRunnable (new Runnable(delegate{
+			new ActionRunnable (delegate{
 				gameObject.transform.GetChild (1).gameObject.SetActive(false);
-				GameObject BombEffect = Instantiate(Resources.Load<GameObject>("BombEffect")) as GameObject;
+				GameObject BombEffect = Instantiate(Resources.Load<GameObject>("BombEffect"));
 				// Pulled 0.3 toward the camera so the effect draws in front of the cell.
 				BombEffect.transform.position = gameObject.transform.position + new Vector3(0f, 0f, -0.3f);
 
 				Destroy(BombEffect, 0.5f);
-			}))
+			})
 			}));
 	}
 }

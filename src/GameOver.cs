@@ -11,7 +11,7 @@ public class GameOver : MonoBehaviour, PKButton.IPKButtonListener {
 	public GameObject newBest;
 
 	public static GameOver make() {
-		GameObject go = Instantiate(Resources.Load<GameObject>("GameOver")) as GameObject;
+		GameObject go = Instantiate(Resources.Load<GameObject>("GameOver"));
 		return go.GetComponent<GameOver>();
 	}
 

@@ -34,9 +34,9 @@ public class GameScreen : MonoBehaviour, PKButton.IPKButtonListener, BInputField
 		pauseLayer.addPauseLayerListener(this);
 		int best = 0;
 		switch (BlockLayer.mode) {
-			case 1:best = Data.GetData("Classic");((Transform)timeLabel.gameObject.transform.parent).gameObject.SetActive(false);break;
-			case 2:best = Data.GetData("Bomb");((Transform)timeLabel.gameObject.transform.parent).gameObject.SetActive(false);break;
-			case 3:best = Data.GetData("Time");((Transform)timeLabel.gameObject.transform.parent).gameObject.SetActive(true);isTime = true;break;
+			case 1:best = Data.GetData("Classic");timeLabel.gameObject.transform.parent.gameObject.SetActive(false);break;
+			case 2:best = Data.GetData("Bomb");timeLabel.gameObject.transform.parent.gameObject.SetActive(false);break;
+			case 3:best = Data.GetData("Time");timeLabel.gameObject.transform.parent.gameObject.SetActive(true);isTime = true;break;
 		}
 		bestLabel.setText("" + best);
 		bestLabel.Build();
@@ -130,7 +130,7 @@ public class GameScreen : MonoBehaviour, PKButton.IPKButtonListener, BInputField
 		BridgeHelper.setAdVisibility(false, true);
 		BgMusic.Pause();
 		isGameOver = true;
-		((Collider2D)((Component)settingButton).gameObject.GetComponent<Collider2D>()).enabled = false;
+		settingButton.gameObject.GetComponent<Collider2D>().enabled = false;
 		GameOver.isNew = false;
 		int best = 0;
 		switch (BlockLayer.mode) {

@@ -37,9 +37,9 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 		pkButtons[0].gameObject.SetActive(false);
 		pkButtons[1].gameObject.SetActive(true);
 		pkButtons[2].gameObject.SetActive(true);
-		bRequest = ((Component)this).gameObject.GetComponent<BRequest>();
-		bRequest.RequestSuccess += new BRequest.BRequestDelegate(BRequest_RequestSuccess);
-		bRequest.RequestError += new BRequest.BRequestDelegate(BRequest_RequestError);
+		bRequest = gameObject.GetComponent<BRequest>();
+		bRequest.RequestSuccess += BRequest_RequestSuccess;
+		bRequest.RequestError += BRequest_RequestError;
 	}
 
 	private void BRequest_RequestError(string text) {
@@ -101,7 +101,7 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 	}
 
 	public static LeaderBoard make() {
-		GameObject g = Instantiate(Resources.Load<GameObject>("LeaderBoard")) as GameObject;
+		GameObject g = Instantiate(Resources.Load<GameObject>("LeaderBoard"));
 		return g.GetComponent<LeaderBoard>();
 	}
 
@@ -112,12 +112,12 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 	public void Show(){
 		BridgeHelper.setAdVisibility(false, true);
 		isShowing = true;
-		Actor actor = ((Component)this).gameObject.GetComponent<Actor>();
+		Actor actor = gameObject.GetComponent<Actor>();
 		actor.addAction(new ActionSequence(
 			new ActionMoveTo(0, 0, 0.5F, Interpolation.exp10Out),
-			new ActionRunnable(new Runnable(() => {
+			new ActionRunnable(() => {
 				RequestDatas(Data.GetData(MODE_CLASSIC), GAME_NAME, MODE_CLASSIC);
-			}))
+			})
 			));
 	}
 
@@ -177,12 +177,12 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 	/// </summary>
 	public void Hide(){
 		isShowing = false;
-		Actor actor = ((Component)this).gameObject.GetComponent<Actor>();
+		Actor actor = gameObject.GetComponent<Actor>();
 		actor.addAction(new ActionSequence(
 			new ActionMoveTo(-7.2F, 0, 0.3F, Interpolation.exp10In),
-			new ActionRunnable(new Runnable(() => {
-				Destroy(((Component)this).gameObject);
-			}))
+			new ActionRunnable(() => {
+				Destroy(gameObject);
+			})
 			));
 	}
 }

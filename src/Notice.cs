@@ -24,7 +24,7 @@ public class Notice : MonoBehaviour, EvmeTo.PKButton.IPKButtonListener {
 	}
 
 	public static Notice make() {
-		GameObject go = Object.Instantiate(Resources.Load<GameObject>("Notice")) as GameObject;
+		GameObject go = Object.Instantiate(Resources.Load<GameObject>("Notice"));
 		return go.GetComponent<Notice>();
 	}
 
@@ -32,7 +32,7 @@ public class Notice : MonoBehaviour, EvmeTo.PKButton.IPKButtonListener {
 		okEvent = positive;
 		cancelEvent = negative;
 		// Type names a sprite under Resources/Notices, such as the Notice_ constants.
-		noticeText.gameObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Notices/" + type);
+		noticeText.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Notices/" + type);
 	}
 
 	bool isLeave;
@@ -44,7 +44,7 @@ public class Notice : MonoBehaviour, EvmeTo.PKButton.IPKButtonListener {
 		okEvent = positive;
 		cancelEvent = negative;
 		this.isLeave = isLeave;
-		noticeText.gameObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Notices/" + type);
+		noticeText.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Notices/" + type);
 	}
 
 	public void PKButton_Clicked (int buttonIndex)

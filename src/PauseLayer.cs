@@ -49,7 +49,7 @@ public class PauseLayer : MonoBehaviour, PKButton.IPKButtonListener {
 	public void Show(){
 		BridgeHelper.setAdVisibility(false, true);
 		isShowing = true;
-		Actor actor = ((Component)this).gameObject.GetComponent<Actor>();
+		Actor actor = gameObject.GetComponent<Actor>();
 		actor.ClearActions();
 		actor.addAction(new ActionMoveTo(0, 0, 0.3F, Interpolation.sine));
 	}
@@ -102,16 +102,16 @@ public class PauseLayer : MonoBehaviour, PKButton.IPKButtonListener {
 	/// countdown resumes after the animation.
 	/// </summary>
 	public void Hide(){
-		Actor actor = ((Component)this).gameObject.GetComponent<Actor>();
+		Actor actor = gameObject.GetComponent<Actor>();
 		actor.ClearActions();
 		actor.addAction(new ActionSequence(
 			new ActionMoveTo(-7.2F, 0, 0.3F, Interpolation.sine),
-			new ActionRunnable(new Runnable(() => {
+			new ActionRunnable(() => {
 				isShowing = false;
 				if(pauseLayerListener != null) {
 					pauseLayerListener.PauseLayer_Hidden();
 				}
-			}))
+			})
 		));
 	}
 }

@@ -10,7 +10,7 @@ public class SettingLayer : MonoBehaviour, EvmeTo.PKButton.IPKButtonListener {
 	}
 
 	public static SettingLayer make() {
-		GameObject go = Object.Instantiate(Resources.Load<GameObject>("SettingLayer")) as GameObject;
+		GameObject go = Object.Instantiate(Resources.Load<GameObject>("SettingLayer"));
 		return go.GetComponent<SettingLayer>();
 	}
 

@@ -10,7 +10,7 @@ public class Toast : MonoBehaviour {
 	public const String Toast_Time = "time";
 
 	public static Toast make() {
-		GameObject go =  Instantiate(Resources.Load<GameObject>("Toast")) as GameObject;
+		GameObject go =  Instantiate(Resources.Load<GameObject>("Toast"));
 		return go.GetComponent<Toast>();
 	}
 	public void Show(String toastname,ToastDelegate toastDelegate) {
