@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Each constructor fills only its own fields. The others keep 0 or null, so getX on BData(2, 3)
 /// returns 0.

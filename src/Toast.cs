@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using EvmeTo;
-using UnityEngine.UI;
 
 public class Toast : MonoBehaviour {
 
