@@ -37,8 +37,7 @@ namespace EvmeTo
             }
             else
             {
-                BitmapFontGui bf = new BitmapFontGui(textureFont, textAsset);
-                bitmapFont = new BitmapFontGui(bf, this.gameObject);
+                bitmapFont = new BitmapFontGui(new BitmapFontGui(textureFont, textAsset), this.gameObject);
                 build();
             }
         }
