@@ -88,11 +88,11 @@ public class Cell : MonoBehaviour {
 			new ActionScaleTo(0.0f, 0.0f, 0f),
 			new ActionRunnable (delegate{
 				gameObject.transform.GetChild (1).gameObject.SetActive(false);
-				GameObject BombEffect = Instantiate(Resources.Load<GameObject>("BombEffect"));
+				GameObject bombEffect = Instantiate(Resources.Load<GameObject>("BombEffect"));
 				// Pulled 0.3 toward the camera so the effect draws in front of the cell.
-				BombEffect.transform.position = gameObject.transform.position + new Vector3(0f, 0f, -0.3f);
+				bombEffect.transform.position = gameObject.transform.position + new Vector3(0f, 0f, -0.3f);
 
-				Destroy(BombEffect, 0.5f);
+				Destroy(bombEffect, 0.5f);
 			})
 			}));
 	}

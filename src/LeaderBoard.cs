@@ -71,13 +71,13 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 		JSONNode pre_player = node ["pre_player"];
 		for(int i = 0; i < pre_player.Count; i++) {
 			JSONNode player = pre_player[i];
-			int scoree = player ["score"].AsInt;
+			int playerScore = player ["score"].AsInt;
 			string name = player ["player_name"].Value;
 			if(i + 1 == current_position) hiScorePlayers[i + 1].SetColor(Color.red);
 			else hiScorePlayers[i + 1].SetColor(Color.white);
 			hiScorePlayers[i + 1].gameObject.SetActive(true);
 			hiScorePlayers[i + 1].setStt(i + 1);
-			hiScorePlayers[i + 1].setPlayer(name, scoree);
+			hiScorePlayers[i + 1].setPlayer(name, playerScore);
 		}
 		for(int i = pre_player.Count + 1; i < hiScorePlayers.Length; i++) hiScorePlayers[i].gameObject.SetActive(false);
 	}
@@ -127,11 +127,11 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 	/// </summary>
 	void RequestDatas (int score, string gamename, string mode) {
 		loading.SetActive(true);
-		string devideId = SystemInfo.deviceUniqueIdentifier;
+		string deviceId = SystemInfo.deviceUniqueIdentifier;
 		yourname = PlayerPrefs.GetString("Name");
 		m_score = score;
 		m_mode = mode;
-		bRequest.SendRequest(devideId, yourname, score, gamename, mode);
+		bRequest.SendRequest(deviceId, yourname, score, gamename, mode);
 	}
 
 	public void PKButton_Clicked(int buttonIndex){

@@ -104,10 +104,10 @@ public class MainMenu : MonoBehaviour, PKButton.IPKButtonListener, BInputField.I
 		bInputField.gameObject.SetActive(false);
 		if(isFirst) {
 			// The int maximum is exclusive, giving Player50 to Player999.
-			string namerd = "Player" + Random.Range(50, 1000);
-			PlayerPrefs.SetString("Name", namerd);
+			string randomName = "Player" + Random.Range(50, 1000);
+			PlayerPrefs.SetString("Name", randomName);
 			PlayerPrefs.Save();
-			nameLabel.setText(namerd);
+			nameLabel.setText(randomName);
 			nameLabel.Build();
 		}
 	}

@@ -36,10 +36,10 @@ public class PauseLayer : MonoBehaviour, PKButton.IPKButtonListener {
 		}
 		// Button 4 is sound and 5 is music. A negative X scale mirrors the sprite to show the off
 		// state.
-		Vector3 scale = pkButtons [4].gameObject.transform.localScale;
-		pkButtons [4].gameObject.transform.localScale = new Vector3 (SoundManager.SoundEnabled ? 1 : -1, scale.y, scale.z); 
-		Vector3 scaled = pkButtons [5].gameObject.transform.localScale;
-		pkButtons [5].gameObject.transform.localScale = new Vector3 (SoundManager.MusicEnabled ? 1 : -1, scaled.y, scaled.z); 
+		Vector3 soundScale = pkButtons [4].gameObject.transform.localScale;
+		pkButtons [4].gameObject.transform.localScale = new Vector3 (SoundManager.SoundEnabled ? 1 : -1, soundScale.y, soundScale.z); 
+		Vector3 musicScale = pkButtons [5].gameObject.transform.localScale;
+		pkButtons [5].gameObject.transform.localScale = new Vector3 (SoundManager.MusicEnabled ? 1 : -1, musicScale.y, musicScale.z); 
 	}
 
 	/// <summary>
@@ -80,13 +80,13 @@ public class PauseLayer : MonoBehaviour, PKButton.IPKButtonListener {
 			// There is no listener call here because the play screen reads SoundEnabled every
 			// frame.
 			SoundManager.SoundEnabled = !SoundManager.SoundEnabled;
-			Vector3 scale = pkButtons [4].gameObject.transform.localScale;
-			pkButtons [4].gameObject.transform.localScale = new Vector3 (SoundManager.SoundEnabled ? 1 : -1, scale.y, scale.z); 
+			Vector3 soundScale = pkButtons [4].gameObject.transform.localScale;
+			pkButtons [4].gameObject.transform.localScale = new Vector3 (SoundManager.SoundEnabled ? 1 : -1, soundScale.y, soundScale.z); 
 			break;
 		case 5:
 			SoundManager.MusicEnabled = !SoundManager.MusicEnabled;
-			Vector3 scaled = pkButtons [5].gameObject.transform.localScale;
-			pkButtons [5].gameObject.transform.localScale = new Vector3 (SoundManager.MusicEnabled ? 1 : -1, scaled.y, scaled.z);
+			Vector3 musicScale = pkButtons [5].gameObject.transform.localScale;
+			pkButtons [5].gameObject.transform.localScale = new Vector3 (SoundManager.MusicEnabled ? 1 : -1, musicScale.y, musicScale.z);
 			if(pauseLayerListener != null) {
 				pauseLayerListener.PauseLayer_ChangeMusic();
 			}
