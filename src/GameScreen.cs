@@ -34,9 +34,9 @@ public class GameScreen : MonoBehaviour, PKButton.IPKButtonListener, BInputField
 		pauseLayer.addPauseLayerListener(this);
 		int best = 0;
 		switch (BlockLayer.mode) {
-			case 1:best = Data.GetData("Classic");timeLabel.gameObject.transform.parent.gameObject.SetActive(false);break;
-			case 2:best = Data.GetData("Bomb");timeLabel.gameObject.transform.parent.gameObject.SetActive(false);break;
-			case 3:best = Data.GetData("Time");timeLabel.gameObject.transform.parent.gameObject.SetActive(true);isTime = true;break;
+			case 1:best = Data.GetData(Data.KEY_CLASSIC);timeLabel.gameObject.transform.parent.gameObject.SetActive(false);break;
+			case 2:best = Data.GetData(Data.KEY_BOMB);timeLabel.gameObject.transform.parent.gameObject.SetActive(false);break;
+			case 3:best = Data.GetData(Data.KEY_TIME);timeLabel.gameObject.transform.parent.gameObject.SetActive(true);isTime = true;break;
 		}
 		bestLabel.setText("" + best);
 		bestLabel.Build();
@@ -63,7 +63,7 @@ public class GameScreen : MonoBehaviour, PKButton.IPKButtonListener, BInputField
 				// Clamped so the label shows 0 rather than a negative number.
 				m_time = 0;
 				blockLayer.LoseGameOver();
-				Toast.make().Show("time", () => {
+				Toast.make().Show(Toast.Toast_Time, () => {
 					GameOver.make().Show(m_score);
 				});
 			}
@@ -93,7 +93,7 @@ public class GameScreen : MonoBehaviour, PKButton.IPKButtonListener, BInputField
 					isTime = false;
 				}
 				notice.gameObject.SetActive(true);
-				notice.Show("exit", () => {
+				notice.Show(Notice.Notice_Exit, () => {
 					Application.LoadLevel("MainMenu");
 				}, () => {
 					if(BlockLayer.mode == 3){
@@ -135,23 +135,23 @@ public class GameScreen : MonoBehaviour, PKButton.IPKButtonListener, BInputField
 		int best = 0;
 		switch (BlockLayer.mode) {
 			case 1:
-				best = Data.GetData("Classic");
+				best = Data.GetData(Data.KEY_CLASSIC);
 				if(m_score > best) {
-					Data.SaveData("Classic", m_score);
+					Data.SaveData(Data.KEY_CLASSIC, m_score);
 					GameOver.isNew = true;
 				}
 				break;
 			case 2:
-				best = Data.GetData("Bomb");
+				best = Data.GetData(Data.KEY_BOMB);
 				if(m_score > best) {
-					Data.SaveData("Bomb", m_score);
+					Data.SaveData(Data.KEY_BOMB, m_score);
 					GameOver.isNew = true;
 				}
 				break;
 			case 3:
-				best = Data.GetData("Time");
+				best = Data.GetData(Data.KEY_TIME);
 				if(m_score > best) {
-					Data.SaveData("Time", m_score);
+					Data.SaveData(Data.KEY_TIME, m_score);
 					GameOver.isNew = true;
 				}
 				isTime = false;
@@ -165,7 +165,7 @@ public class GameScreen : MonoBehaviour, PKButton.IPKButtonListener, BInputField
 	}
 
 	public void BInputField_Ok(string text) {
-		PlayerPrefs.SetString("Name", text);
+		PlayerPrefs.SetString(Data.KEY_NAME, text);
 		PlayerPrefs.Save();
 		bInputField.gameObject.SetActive(false);
 	}
@@ -182,7 +182,7 @@ public class GameScreen : MonoBehaviour, PKButton.IPKButtonListener, BInputField
 
 	public void PauseLayer_Home() {
 		notice.gameObject.SetActive(true);
-		notice.Show("exit", () => {
+		notice.Show(Notice.Notice_Exit, () => {
 			Application.LoadLevel("MainMenu");
 		}, () => {
 			notice.gameObject.SetActive(false);

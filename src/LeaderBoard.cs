@@ -44,7 +44,7 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 
 	private void BRequest_RequestError(string text) {
 		loading.SetActive(false);
-		Notice.make().Show("net", null, null);
+		Notice.make().Show(Notice.Notice_Net, null, null);
 	}
 
 	/// <summary>
@@ -128,7 +128,7 @@ public class LeaderBoard : MonoBehaviour, PKButton.IPKButtonListener {
 	void RequestDatas (int score, string gamename, string mode) {
 		loading.SetActive(true);
 		string deviceId = SystemInfo.deviceUniqueIdentifier;
-		yourname = PlayerPrefs.GetString("Name");
+		yourname = PlayerPrefs.GetString(Data.KEY_NAME);
 		m_score = score;
 		m_mode = mode;
 		bRequest.SendRequest(deviceId, yourname, score, gamename, mode);

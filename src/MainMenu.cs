@@ -27,7 +27,7 @@ public class MainMenu : MonoBehaviour, PKButton.IPKButtonListener, BInputField.I
 		bInputField.addBInputFieldListener(this);
 		// A missing key yields an empty name, so the first launch asks for one. isFirst means
 		// Cancel must still set a name.
-		string name = PlayerPrefs.GetString("Name");
+		string name = PlayerPrefs.GetString(Data.KEY_NAME);
 		if(name == string.Empty) {
 			bInputField.gameObject.SetActive(true);
 			isFirst = true;
@@ -37,12 +37,12 @@ public class MainMenu : MonoBehaviour, PKButton.IPKButtonListener, BInputField.I
 		}
 		// Bomb unlocks at a Classic best of 8000, and Time at a Bomb best of 5000. The mode
 		// buttons test the lock object's active state.
-		if(Data.GetData("Classic") < 8000){
+		if(Data.GetData(Data.KEY_CLASSIC) < 8000){
 			lockBomb.SetActive(true);
 		}else{
 			lockBomb.SetActive(false);
 		}
-		if(Data.GetData("Bomb") < 5000){
+		if(Data.GetData(Data.KEY_BOMB) < 5000){
 			lockTime.SetActive(true);
 		}else{
 			lockTime.SetActive(false);
@@ -67,7 +67,7 @@ public class MainMenu : MonoBehaviour, PKButton.IPKButtonListener, BInputField.I
 			break;
 		case 2:
 			if(lockBomb.activeSelf){
-				Notice.make().Show("bomb", null, null);
+				Notice.make().Show(Notice.Notice_Bomb, null, null);
 			}else{
 				BlockLayer.mode = 2;
 				Application.LoadLevel("GameScreen");
@@ -75,7 +75,7 @@ public class MainMenu : MonoBehaviour, PKButton.IPKButtonListener, BInputField.I
 			break;
 		case 3:
 			if(lockTime.activeSelf){
-				Notice.make().Show("time", null, null);
+				Notice.make().Show(Notice.Notice_Time, null, null);
 			}else{
 				BlockLayer.mode = 3;
 				Application.LoadLevel("GameScreen");
@@ -105,7 +105,7 @@ public class MainMenu : MonoBehaviour, PKButton.IPKButtonListener, BInputField.I
 		if(isFirst) {
 			// The int maximum is exclusive, giving Player50 to Player999.
 			string randomName = "Player" + Random.Range(50, 1000);
-			PlayerPrefs.SetString("Name", randomName);
+			PlayerPrefs.SetString(Data.KEY_NAME, randomName);
 			PlayerPrefs.Save();
 			nameLabel.setText(randomName);
 			nameLabel.Build();
@@ -113,7 +113,7 @@ public class MainMenu : MonoBehaviour, PKButton.IPKButtonListener, BInputField.I
 	}
 
 	public void BInputField_Ok(string text) {
-		PlayerPrefs.SetString("Name", text);
+		PlayerPrefs.SetString(Data.KEY_NAME, text);
 		PlayerPrefs.Save();
 		nameLabel.setText(text);
 		nameLabel.Build();
